@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+namespace MaszynaTuringa
+{
+    public class StanMaszynyTuringa
+    {
+        public char StanGłowicy { get; private set; }
+        public int PozycjaGłowicy { get; private set; }
+        public string Taśma { get { return taśma.ToString(); } }
+        public char BieżącaWartośćNaTaśmie
+        {
+            get { return taśma[PozycjaGłowicy]; }
+            private set { taśma[PozycjaGłowicy] = value; }
+        }
+
+        StringBuilder taśma = new StringBuilder();
+
+        private StanMaszynyTuringa() { }
+
+        /// <summary>
+        /// The tape must hold only letters and at most one lowercase letter, which marks the head;
+        /// a file with no lowercase letter passes this check.
+        /// </summary>
+        private static bool czyZapisPoprawny(string taśmaZGłowicą)
+        {
+            bool czyJestGłowica = false;
+            for (int znak = 0; znak < taśmaZGłowicą.Length; znak++)
+            {
+                char bit = taśmaZGłowicą[znak];
+                if (char.IsLower(bit))
+                {
+                    if (!czyJestGłowica)
+                        czyJestGłowica = true;
+                    else
+                        return false;
+                }
+                if (!(char.IsUpper(bit) || char.IsLower(bit)))
+                    return false;
+            }
+              
+
+            return true;
+        }
+
+        /// <summary>
+        /// The lowercase letter is the head state and is removed from the tape, so the head points
+        /// at the cell that followed it. Example: "ABqCD" gives state q, position 2, tape "ABCD".
+        /// </summary>
+        private static StanMaszynyTuringa parsujTaśmęIGłowicę(string taśmaZGłowicą)
+        {
+            int pozycjaGłowicy = -1;
+            for (int znak = 0; znak < taśmaZGłowicą.Length; znak++)
+            {
+                char bit = taśmaZGłowicą[znak];
+                if (char.IsLower(bit))
+                {
+                    pozycjaGłowicy = znak;
+                    break;
+                }
+            }
+
+            var stanMaszyny = new StanMaszynyTuringa()
+            {
+                StanGłowicy = taśmaZGłowicą[pozycjaGłowicy],
+                PozycjaGłowicy = pozycjaGłowicy,
+                taśma = new StringBuilder(taśmaZGłowicą.Remove(pozycjaGłowicy, 1))
+            };
+
+            return stanMaszyny;
+        }
+
+        /// <summary>
+        /// Returns null for an invalid tape, so the Turing constructor can end up holding a null
+        /// state.
+        /// </summary>
+        public static StanMaszynyTuringa Wczytaj(string ścieżkaPliku)
+        {
+            string zawartość = File.ReadAllText(ścieżkaPliku);
+            if (!czyZapisPoprawny(zawartość))
+                return null;                
+
+            return parsujTaśmęIGłowicę(zawartość);
+        }
+
+        /// <summary>
+        /// Runs until no instruction matches the current state and symbol; a program that always
+        /// matches never stops.
+        /// </summary>
+        public void Wykonaj(ProgramTuringa program)
+        {
+            while (true)
+            {
+                var instrukcjaZnaleziona = program.ZnajdźPasującąInstrukcję(StanGłowicy, BieżącaWartośćNaTaśmie);
+                if (instrukcjaZnaleziona == null)
+                    return;
+
+                var poprzedniaPozycjaGłowicy = PozycjaGłowicy;
+                var poprzedniStanGłowicy = StanGłowicy;
+                StanGłowicy = instrukcjaZnaleziona.Value.NowyStanGłowicy;
+                // L and R move the head instead of writing, so the letters L and R can never be
+                // written to the tape.
+                switch (instrukcjaZnaleziona.Value.NowaWartośćNaTaśmieLubInstrukcja)
+                {
+                    case 'L':
+                        // The tape never grows, so moving past either end makes the next symbol
+                        // read throw.
+                        PozycjaGłowicy--;
+                        break;
+
+                    case 'R':
+                        PozycjaGłowicy++;
+                        break;
+
+                    default:
+                        BieżącaWartośćNaTaśmie =
+                            instrukcjaZnaleziona.Value.NowaWartośćNaTaśmieLubInstrukcja;
+                        break;
+
+                }
+
+                // Slows each step down so the printed tape can be followed on screen.
+                Thread.Sleep(100);
+
+                var args = new WykonanieInstrukcjiEventArgs
+                {
+                    BieżącaPozycjaGłowica = PozycjaGłowicy,
+                    BieżącyStanGłowicy = StanGłowicy,
+                    PoprzedniaPozycjaGłowicy = poprzedniaPozycjaGłowicy,
+                    PoprzedniStanGłowicy = poprzedniStanGłowicy,
+                    Taśma = Taśma
+                };
+                WykonanieInstrukcji?.Invoke(this, args);
+            }
+        }
+
+        /// <summary>
+        /// Inserting the state letter at the head position gives back the same format that
+        /// parsujTaśmęIGłowicę reads.
+        /// </summary>
+        public string TaśmaZGłowicą => Taśma.Insert(PozycjaGłowicy, StanGłowicy.ToString());
+
+        public class WykonanieInstrukcjiEventArgs :EventArgs
+        {
+            public int PoprzedniaPozycjaGłowicy;
+            public int BieżącaPozycjaGłowica;
+            public char PoprzedniStanGłowicy;
+            public char BieżącyStanGłowicy;
+            public string Taśma;
+        }
+
+        public event EventHandler<WykonanieInstrukcjiEventArgs> WykonanieInstrukcji;
+
+    }
+}
