@@ -96,7 +96,7 @@ namespace MaszynaTuringa
         /// Checks stop at the first failure, so each line reports at most one error. Example:
         /// "aBCd" passes, "abCd" gives DrugiZnakCzwórkiNieJestDużąLiterą.
         /// </summary>
-        private static BłądWKodzie czyLiniaKoduJestPoprawna(string instrukcja)
+        internal static BłądWKodzie czyLiniaKoduJestPoprawna(string instrukcja)
         {
             if (instrukcja.Length != 4) return BłądWKodzie.CzwórkaNieMaCzterechZnaków;
             if (!char.IsLower(instrukcja[0])) return BłądWKodzie.PierwszyZnakCzwórkiNieJestMałąLiterą;

@@ -4,6 +4,15 @@ namespace MaszynaTuringa
 {
     public static class TuringHelper
     {
+        /// <summary>
+        /// True when the line passes the same check that ProgramTuringa.Wczytaj applies to each
+        /// line of a program file.
+        /// </summary>
+        public static bool CzyInstrukcjaJestPoprawna(string instrukcja)
+        {
+            return ProgramTuringa.czyLiniaKoduJestPoprawna(instrukcja) == ProgramTuringa.BłądWKodzie.OK;
+        }
+
         public static void WyświetlBłędy(this ProgramTuringa program)
         {
             // Błędy clones a field that the constructor stores as given, so every output line here
