@@ -42,11 +42,12 @@ namespace MaszynaTuringa
             public char NowyStanGłowicy;
 
             /// <summary>
-            /// Takes the first four characters without checking; a line shorter than four throws
-            /// IndexOutOfRangeException, which Wczytaj turns into a TuringException.
+            /// Takes the first four characters without checking; a shorter line is padded with
+            /// spaces, so Wczytaj lists its error instead of failing.
             /// </summary>
             public static Czwórka Parsuj(string linia)
             {
+                linia = linia.PadRight(4);
                 return new Czwórka
                 {
                     StanGłowicyZastany = linia[0],
@@ -141,8 +142,8 @@ namespace MaszynaTuringa
                     if (błąd != BłądWKodzie.OK)
                         listaBłędów.Add(błądWKodzie);
 
-                    // Parsed even when the line failed validation, so a bad line that still has
-                    // four characters stays in the instruction list.
+                    // Parsed even when the line failed validation, so a bad line stays in the
+                    // instruction list.
                     instrukcje[numerLinii] = Czwórka.Parsuj(linie[numerLinii]);
                 }
 

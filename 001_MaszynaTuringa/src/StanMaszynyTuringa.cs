@@ -22,8 +22,7 @@ namespace MaszynaTuringa
         private StanMaszynyTuringa() { }
 
         /// <summary>
-        /// The tape must hold only letters and at most one lowercase letter, which marks the head;
-        /// a file with no lowercase letter passes this check.
+        /// The tape must hold only letters and exactly one lowercase letter, which marks the head.
         /// </summary>
         private static bool czyZapisPoprawny(string taśmaZGłowicą)
         {
@@ -43,7 +42,7 @@ namespace MaszynaTuringa
             }
               
 
-            return true;
+            return czyJestGłowica;
         }
 
         /// <summary>
@@ -74,28 +73,31 @@ namespace MaszynaTuringa
         }
 
         /// <summary>
-        /// Returns null for an invalid tape, so the Turing constructor can end up holding a null
-        /// state.
+        /// Throws a TuringException for an invalid tape.
         /// </summary>
         public static StanMaszynyTuringa Wczytaj(string ścieżkaPliku)
         {
             string zawartość = File.ReadAllText(ścieżkaPliku);
             if (!czyZapisPoprawny(zawartość))
-                return null;                
+                throw new TuringException("Błąd przy wczytywaniu taśmy");
 
             return parsujTaśmęIGłowicę(zawartość);
         }
 
         /// <summary>
-        /// Runs until no instruction matches the current state and symbol; a program that always
+        /// Runs until no instruction matches the current state and symbol, the head stands past the
+        /// last cell, or an instruction would move it left of the first; a program that always
         /// matches never stops.
         /// </summary>
         public void Wykonaj(ProgramTuringa program)
         {
             while (true)
             {
-                var instrukcjaZnaleziona = program.ZnajdźPasującąInstrukcję(StanGłowicy, BieżącaWartośćNaTaśmie);
-                if (instrukcjaZnaleziona == null)
+                var instrukcjaZnaleziona = PozycjaGłowicy < taśma.Length
+                    ? program.ZnajdźPasującąInstrukcję(StanGłowicy, BieżącaWartośćNaTaśmie)
+                    : null;
+                if (instrukcjaZnaleziona == null
+                    || (instrukcjaZnaleziona.Value.NowaWartośćNaTaśmieLubInstrukcja == 'L' && PozycjaGłowicy == 0))
                     return;
 
                 var poprzedniaPozycjaGłowicy = PozycjaGłowicy;
@@ -106,8 +108,8 @@ namespace MaszynaTuringa
                 switch (instrukcjaZnaleziona.Value.NowaWartośćNaTaśmieLubInstrukcja)
                 {
                     case 'L':
-                        // The tape never grows, so moving past either end makes the next symbol
-                        // read throw.
+                        // The tape never grows: the loop halts before a move left of the first
+                        // cell, and on the cell past the last one, which holds no symbol.
                         PozycjaGłowicy--;
                         break;
 

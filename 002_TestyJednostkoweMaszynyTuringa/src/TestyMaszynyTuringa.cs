@@ -48,8 +48,17 @@ namespace TestyJednostkoweMaszynyTuringa
         }
 
         [TestMethod]
+        [DataRow("aARa", "aAA", "AAa")]
+        [DataRow("aALa", "AaA", "aAA")]
+        public async Task GłowicaNaKrańcuTaśmyZatrzymujeMaszynę(string program, string taśma, string stanKońcowy)
+        {
+            Assert.AreEqual(stanKońcowy, await Wczytaj(program, taśma).WykonajAsync());
+        }
+
+        [TestMethod]
         [DataRow("aABa\nABCd", 2u, BłądWKodzie.PierwszyZnakCzwórkiNieJestMałąLiterą)]
         [DataRow("aABa\naACb", 0u, BłądWKodzie.ProgramNieJestJednoznaczny)]
+        [DataRow("aABa\naB", 2u, BłądWKodzie.CzwórkaNieMaCzterechZnaków)]
         public async Task ProgramZBłędemWymieniaGoINieJestWykonywany(string program, uint numerLinii, BłądWKodzie rodzajBłędu)
         {
             Turing turing = Wczytaj(program, "aA");
@@ -59,11 +68,11 @@ namespace TestyJednostkoweMaszynyTuringa
         }
 
         [TestMethod]
-        [DataRow("aABa\naB")]
-        [DataRow("")]
-        public void ProgramKtóregoNieDaSięWczytaćZgłaszaBłądMaszyny(string program)
+        [DataRow("", "aA")]
+        [DataRow("aABa", "aA\n")]
+        public void PlikKtóregoNieDaSięWczytaćZgłaszaBłądMaszyny(string program, string taśma)
         {
-            Assert.ThrowsExactly<TuringException>(() => Wczytaj(program, "aA"));
+            Assert.ThrowsExactly<TuringException>(() => Wczytaj(program, taśma));
         }
     }
 }
