@@ -113,10 +113,9 @@ namespace MaszynaTuringa
         /// </summary>
         private static bool czyProgramJednoznaczny(Czwórka[] instrukcje)
         {
-            int liczbaInstrukcji = instrukcje.Length;
-            for (int i = 0; i < liczbaInstrukcji; i++)
+            for (int i = 0; i < instrukcje.Length; i++)
             {
-                for (int j = i + 1; j < liczbaInstrukcji; j++)
+                for (int j = i + 1; j < instrukcje.Length; j++)
                 {
                     if (Czwórka.CzyCzwórkiOdpowiadająTemuSamemuStanu(instrukcje[i], instrukcje[j]))
                         return false;
@@ -135,12 +134,12 @@ namespace MaszynaTuringa
                 var instrukcje = new Czwórka[linie.Length];
                 for (uint numerLinii = 0; numerLinii < linie.Length; numerLinii++)
                 {
-                    var błąd = czyLiniaKoduJestPoprawna(linie[numerLinii]);
+                    var rodzajBłędu = czyLiniaKoduJestPoprawna(linie[numerLinii]);
                     // Line numbers are 1-based for display; line number 0 is kept for the
                     // whole-program ambiguity error below.
-                    var błądWKodzie = new Błąd { numerLinii = numerLinii + 1, rodzajBłędu = błąd };
-                    if (błąd != BłądWKodzie.OK)
-                        listaBłędów.Add(błądWKodzie);
+                    var błąd = new Błąd { numerLinii = numerLinii + 1, rodzajBłędu = rodzajBłędu };
+                    if (rodzajBłędu != BłądWKodzie.OK)
+                        listaBłędów.Add(błąd);
 
                     // Parsed even when the line failed validation, so a bad line stays in the
                     // instruction list.
@@ -149,8 +148,8 @@ namespace MaszynaTuringa
 
                 if (!czyProgramJednoznaczny(instrukcje))
                 {
-                    var błądWKodzie = new Błąd { numerLinii = 0, rodzajBłędu = BłądWKodzie.ProgramNieJestJednoznaczny };
-                    listaBłędów.Add(błądWKodzie);
+                    var błąd = new Błąd { numerLinii = 0, rodzajBłędu = BłądWKodzie.ProgramNieJestJednoznaczny };
+                    listaBłędów.Add(błąd);
                 }
                 
                 return new ProgramTuringa(instrukcje, listaBłędów.ToArray());
