@@ -27,17 +27,17 @@ namespace MaszynaTuringa
         private static bool czyZapisPoprawny(string taśmaZGłowicą)
         {
             bool czyJestGłowica = false;
-            for (int znak = 0; znak < taśmaZGłowicą.Length; znak++)
+            for (int indeks = 0; indeks < taśmaZGłowicą.Length; indeks++)
             {
-                char bit = taśmaZGłowicą[znak];
-                if (char.IsLower(bit))
+                char znak = taśmaZGłowicą[indeks];
+                if (char.IsLower(znak))
                 {
                     if (!czyJestGłowica)
                         czyJestGłowica = true;
                     else
                         return false;
                 }
-                if (!(char.IsUpper(bit) || char.IsLower(bit)))
+                if (!(char.IsUpper(znak) || char.IsLower(znak)))
                     return false;
             }
               
@@ -52,24 +52,22 @@ namespace MaszynaTuringa
         private static StanMaszynyTuringa parsujTaśmęIGłowicę(string taśmaZGłowicą)
         {
             int pozycjaGłowicy = -1;
-            for (int znak = 0; znak < taśmaZGłowicą.Length; znak++)
+            for (int indeks = 0; indeks < taśmaZGłowicą.Length; indeks++)
             {
-                char bit = taśmaZGłowicą[znak];
-                if (char.IsLower(bit))
+                char znak = taśmaZGłowicą[indeks];
+                if (char.IsLower(znak))
                 {
-                    pozycjaGłowicy = znak;
+                    pozycjaGłowicy = indeks;
                     break;
                 }
             }
 
-            var stanMaszyny = new StanMaszynyTuringa()
+            return new StanMaszynyTuringa()
             {
                 StanGłowicy = taśmaZGłowicą[pozycjaGłowicy],
                 PozycjaGłowicy = pozycjaGłowicy,
                 taśma = new StringBuilder(taśmaZGłowicą.Remove(pozycjaGłowicy, 1))
             };
-
-            return stanMaszyny;
         }
 
         /// <summary>
