@@ -127,7 +127,7 @@ namespace MaszynaTuringa
 
                 var args = new WykonanieInstrukcjiEventArgs
                 {
-                    BieżącaPozycjaGłowica = PozycjaGłowicy,
+                    BieżącaPozycjaGłowicy = PozycjaGłowicy,
                     BieżącyStanGłowicy = StanGłowicy,
                     PoprzedniaPozycjaGłowicy = poprzedniaPozycjaGłowicy,
                     PoprzedniStanGłowicy = poprzedniStanGłowicy,
@@ -146,7 +146,7 @@ namespace MaszynaTuringa
         public class WykonanieInstrukcjiEventArgs :EventArgs
         {
             public int PoprzedniaPozycjaGłowicy;
-            public int BieżącaPozycjaGłowica;
+            public int BieżącaPozycjaGłowicy;
             public char PoprzedniStanGłowicy;
             public char BieżącyStanGłowicy;
             public string Taśma;
